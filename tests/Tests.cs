@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// One class, run in order: the stand-in's state is static.
+// One class, so one test at a time: the stand-in's state is static.
 public class Jobs
 {
 	Scene scene = new Scene();

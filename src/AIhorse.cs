@@ -88,10 +88,11 @@ public class AIhorse : MonoBehaviour
 		if(!((Time.time - lastTime) <= minTime))
 		{
 			// Roams only when the random draw is above threshhold and no path is in progress;
-			// otherwise the timer resets.
+			// the timer resets either way.
 			if(!(UnityEngine.Random.value <= threshhold) && currentlyOnRun == false)
 			{
 				Debug.Log("Time for random roaming!");
+				lastTime = ((int) Time.time);
 				StartCoroutine(FindALocalPosition());
 				while(localCalcIsDone == false)
 				{

@@ -12,7 +12,7 @@ public class noiserandomiser : MonoBehaviour
 	public virtual void Update()
 	{
 		// Each frame after minTime has passed, a draw above threshhold plays a random clip;
-		// otherwise the timer resets to the current whole second.
+		// either way the timer resets to the current whole second.
 		if(!((Time.time - lastTime) <= minTime))
 		{
 			if(!(UnityEngine.Random.value <= threshhold))
@@ -22,6 +22,7 @@ public class noiserandomiser : MonoBehaviour
 				audio.clip = noise[UnityEngine.Random.Range(0, noise.Length)];
 				audio.volume = 0.5f;
 				audio.Play();
+				lastTime = ((int) Time.time);
 			}
 			else
 			{

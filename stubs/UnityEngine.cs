@@ -35,10 +35,9 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Component
 	{
-		public Coroutine StartCoroutine(IEnumerator routine) { Engine.Resume(routine); return new Coroutine(); }
+		public void StartCoroutine(IEnumerator routine) => Engine.Resume(routine);
 	}
 
-	public class Coroutine { }
 	public class WaitForSeconds(float seconds) { internal float seconds = seconds; }
 	public static class Time { public static float time { get; internal set; } }
 	public static class Mathf { public const float Infinity = float.PositiveInfinity; }
@@ -94,7 +93,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static bool hasQuit { get; internal set; }
+		public static bool hasQuit;
 		public static void Quit() => hasQuit = true;
 	}
 

@@ -21,10 +21,13 @@ public class Jobs
 	[Fact]
 	public void IdleHorseRoamsToANearPoint()
 	{
+		scene.horse.threshhold = 0;
 		RunUntil(() => console.ToString().Contains("Time for random roaming!"));
 		Assert.True(Time.time > scene.horse.minTime);
-		scene.horse.minTime = 1000; // one search: a second would also write randomlocalpos
 		Agent.speed = 0; // stays at the start, which the point is near
+		RunUntil(() => Time.time > 3);
+		Assert.Equal(2, console.ToString().Split("roaming").Length);
+		scene.horse.minTime = 1000; // one search: a second would also write randomlocalpos
 		RunUntil(() => Running);
 		Assert.Contains("number of recaluculation iterations", console.ToString());
 		Assert.InRange(Agent.remainingDistance, 0.001f, 101);
@@ -66,7 +69,7 @@ public class Jobs
 		scene.noise.threshhold = 0;
 		RunUntil(() => Time.time > 20);
 		Assert.Contains(audio.clip, scene.noise.noise);
-		Assert.Contains("[sound] " + audio.clip.name + " at volume 0.5", console.ToString());
+		Assert.Equal(4, console.ToString().Split(" at volume 0.5").Length); // 12, 15 and 18 s
 	}
 
 	[Fact]

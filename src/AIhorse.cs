@@ -22,8 +22,8 @@ public class AIhorse : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		agent = ((NavMeshAgent) (GetComponent<NavMeshAgent>())) as NavMeshAgent;
-		Mek = ((Animator) (GetComponent(typeof(Animator)))) as Animator;
+		agent = GetComponent<NavMeshAgent>();
+		Mek = GetComponent<Animator>();
 		Mek.SetBool("Isrunning", false);
 		Mek.SetBool("Iswalking", false);
 	}

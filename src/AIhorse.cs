@@ -12,7 +12,7 @@ public class AIhorse : MonoBehaviour
 	public Vector3 minPosition = new Vector3(0.499f, 0.17f, 0.476f);
 	public Vector3 maxPosition = new Vector3(1999.13f, 13.64f, 1999.24f);
 	public Animator Mek;
-	public object randomlocalpos;
+	public Vector3 randomlocalpos;
 	public bool localCalcIsDone;
 	public bool currentlyOnRun;
 	public float minTime = 0.5f;
@@ -64,14 +64,14 @@ public class AIhorse : MonoBehaviour
 		var iterations = 0;
 		Debug.Log("Calculating new local position from MIN and MAX of map...");
 		float startingTime = Time.time;
-		object totalTimeSpent = null;
+		float totalTimeSpent;
 		// Keeps drawing points until one lands within 101 units of this object, waiting 0.01
 		// seconds per draw; a narrow min/max box can take many tries.
 		while(distancefromtarget > 101)
 		{
 			iterations++;
 			randomlocalpos = new Vector3(UnityEngine.Random.Range(minPosition.x, maxPosition.x), UnityEngine.Random.Range(minPosition.y, maxPosition.y), UnityEngine.Random.Range(minPosition.z, maxPosition.z));
-			distancefromtarget = Vector3.Distance((Vector3) randomlocalpos, transform.position);
+			distancefromtarget = Vector3.Distance(randomlocalpos, transform.position);
 			yield return new WaitForSeconds(0.01f);
 		}
 		totalTimeSpent = (Time.time - startingTime);
@@ -98,7 +98,7 @@ public class AIhorse : MonoBehaviour
 				{
 					yield return new WaitForSeconds(0.1f);
 				}
-				agent.SetDestination((Vector3) randomlocalpos);
+				agent.SetDestination(randomlocalpos);
 				localCalcIsDone = false;
 			}
 			else

@@ -85,11 +85,11 @@ public class AIhorse : MonoBehaviour
 	{
 		// lastTime is truncated to whole seconds, so the gap compared with minTime can be up to a
 		// second longer than the real gap.
-		if(!((Time.time - lastTime) <= minTime))
+		if(Time.time - lastTime > minTime)
 		{
 			// Roams only when the random draw is above threshhold and no path is in progress;
 			// the timer resets either way.
-			if(!(UnityEngine.Random.value <= threshhold) && currentlyOnRun == false)
+			if(UnityEngine.Random.value > threshhold && currentlyOnRun == false)
 			{
 				Debug.Log("Time for random roaming!");
 				lastTime = ((int) Time.time);

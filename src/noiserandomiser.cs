@@ -13,9 +13,9 @@ public class noiserandomiser : MonoBehaviour
 	{
 		// Each frame after minTime has passed, a draw above threshhold plays a random clip;
 		// either way the timer resets to the current whole second.
-		if(!((Time.time - lastTime) <= minTime))
+		if(Time.time - lastTime > minTime)
 		{
-			if(!(UnityEngine.Random.value <= threshhold))
+			if(UnityEngine.Random.value > threshhold)
 			{
 				// Range with int arguments excludes the upper bound, so the index stays within
 				// noise.

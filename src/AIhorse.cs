@@ -74,9 +74,9 @@ public class AIhorse : MonoBehaviour
 			distancefromtarget = Vector3.Distance(randomlocalpos, transform.position);
 			yield return new WaitForSeconds(0.01f);
 		}
-		totalTimeSpent = (Time.time - startingTime);
-		Debug.Log(("number of recaluculation iterations: " + iterations));
-		Debug.Log(("Number of seconds spent on calculations: " + totalTimeSpent));
+		totalTimeSpent = Time.time - startingTime;
+		Debug.Log("number of recaluculation iterations: " + iterations);
+		Debug.Log("Number of seconds spent on calculations: " + totalTimeSpent);
 		Debug.Log(distancefromtarget);
 		localCalcIsDone = true;
 	}
